@@ -3,11 +3,11 @@ using AngleSharp.Dom;
 using AngleSharp.Html.Dom;
 using AngleSharp.Html.Parser;
 using Mapster;
-using Sunny.UI;
 using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Timers;
 using System.Windows.Forms;
 using Microsoft.Web.WebView2.Core;
@@ -19,6 +19,42 @@ namespace Obsalin
 {
     public partial class ListingScraperForm : FrmWithCallBack
     {
+        [STAThread]
+        private static void Main() => Application.Run(new ListingScraperForm());
+
+        private ScrapeSession Session = ScrapeSession.Current;
+        private ScrapeResult Result = ScrapeResult.Current;
+        private WebViewBrowser Browser = new WebViewBrowser();
+
+        public ListingScraperForm() => InitializeComponent();
+
+        private string UrlUtama => Session.Cfg.UrlUtama;
+
+        private string GetCategoryId(string category) => category.Trim().ToLower().Replace(' ', '-');
+
+        private void AddLog(string message, string tag, bool show) => System.IO.File.AppendAllText("log.txt", $"{DateTime.Now} {tag} {message}\n");
+
+        private void SaveSession(bool force)
+        {
+            ScrapeSession.Save();
+            ScrapeResult.Save();
+        }
+
+        private void GetDetail()
+        {
+        }
+
+        private async Task SetDataList(bool refresh)
+        {
+        }
+
+        private async void ListingScraperForm_Load(object sender, EventArgs e)
+        {
+            ShowIdleState();
+            await Browser.WebView.EnsureCoreWebView2Async();
+            HideWaitingIndicator();
+        }
+
         private void ApplyProcessingState()
         {
             BtnContinue.Visible = false;
@@ -52,7 +88,7 @@ namespace Obsalin
         {
             if (!string.IsNullOrEmpty(Session.Cfg.FilterUrls))
             {
-                var filters = Session.Cfg.FilterUrls.Split(Module1.SERT("ꖌ", 1322886640), StringSplitOptions.None);
+                var filters = Session.Cfg.FilterUrls.Split(new[] { Module1.SERT("ꖌ", 1322886640) }, StringSplitOptions.None);
                 Browser.InitFilterUrl(filters, CoreWebView2WebResourceContext.All);
             }
         }
@@ -87,5 +123,45 @@ namespace Obsalin
         {
             Progres.Value += 1;
         }
+
+        #region Load Data
+
+        private async void btn_load_Click(object sender, EventArgs e)
+        {
+            int currentStep = 0;
+            try
+            {
+                currentStep = 1;
+                // Setting category ke dalam variabel session
+                Session.Category = Category.Text;
+
+                currentStep = 2;
+                //cari Id dari category
+                string categoryId = GetCategoryId(Session.Category);
+
+                currentStep = 3;
+                //deklarasikan url target 
+                string targetUrl = $"{UrlUtama}/?sp=1&clickName=search-submit&slug={categoryId}";
+
+                currentStep = 4;
+                // Stop Browser sebelum menavigasi
+                if (Browser != null)
+                {
+                    Browser.WebView.Stop();
+                    await Browser.NavigateAndWaitAsync(targetUrl, 30000);
+                }
+
+            }
+            catch (Exception ex)
+            {
+                AddLog($"{currentStep} - {ex.Message}", "【info】", true);
+            }
+        }
+
+        private async void ImportDataList()
+        {
+            await SetDataList(true);
+        }
+        #endregion
     }
 }
