@@ -13,7 +13,7 @@ namespace Obsalin
 
         private void InitializeComponent()
         {
-            var panel = new FlowLayoutPanel { Dock = DockStyle.Top, AutoSize = true };
+            var panel = new FlowLayoutPanel { Dock = DockStyle.Top };
             panel.Controls.AddRange(new Control[] { Category, BtnLoad, LimitResults, SaveToList, BtnProses, BtnContinue, Progres, Waiting });
             Controls.Add(Browser.WebView);
             Controls.Add(panel);

@@ -44,9 +44,7 @@ namespace Obsalin
         {
         }
 
-        private async Task SetDataList(bool refresh)
-        {
-        }
+        private Task SetDataList(bool refresh) => Task.CompletedTask;
 
         private async void ListingScraperForm_Load(object sender, EventArgs e)
         {

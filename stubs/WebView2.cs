@@ -24,7 +24,7 @@ namespace Microsoft.Web.WebView2.WinForms
             set
             {
                 source = value;
-                Text = value.ToString();
+                Text = value + "";
                 NavigationCompleted?.Invoke(this, EventArgs.Empty);
             }
         }

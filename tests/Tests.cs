@@ -1,20 +1,19 @@
 using System;
 using System.Reflection;
-using System.Windows.Forms;
 using Obsalin;
 
 class Tests
 {
-    static void Main()
+    static int Main()
     {
         var form = new ListingScraperForm();
-        Func<string, dynamic> field = name => typeof(ListingScraperForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+        Func<string, dynamic> field = name => form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
         form.Show();
         field("Session").Cfg.UrlUtama = "http://localhost:8000";
         field("Category").Text = "Mobil Bekas";
         field("BtnLoad").PerformClick();
         bool passed = (field("Browser").WebView.Source + "").EndsWith("slug=mobil-bekas");
         Console.WriteLine(passed ? "1 passed, 0 failed" : "0 passed, 1 failed");
-        Environment.Exit(passed ? 0 : 1);
+        return passed ? 0 : 1;
     }
 }
