@@ -18,6 +18,7 @@ namespace Obsalin
             Controls.Add(Browser.WebView);
             Controls.Add(panel);
             BtnLoad.Click += btn_load_Click;
+            BtnProses.Click += BtnProses_Click;
             Load += ListingScraperForm_Load;
         }
     }

@@ -40,8 +40,26 @@ namespace Obsalin
             ScrapeResult.Save();
         }
 
-        private void GetDetail()
+        private async void GetDetail()
         {
+            var document = await BrowsingContext.New(Configuration.Default.WithDefaultLoader()).OpenAsync(Browser.WebView.Source + "");
+            Progres.Maximum = (int)LimitResults.Value;
+            Progres.Value = 0;
+            foreach (var link in document.QuerySelectorAll<IHtmlAnchorElement>("a").Take(Progres.Maximum).TakeWhile(link => Session.IsProcessing))
+            {
+                Result.Datas.Add((await document.Context.OpenAsync(link.Href)).Title);
+                AdvanceProgress();
+            }
+            ShowIdleState();
+        }
+
+        private void BtnProses_Click(object sender, EventArgs e)
+        {
+            Session.LastProcess = Module1.SERT("\u2663\u2665\u2666\u2660", 1516779889);
+            if (Session.IsProcessing)
+                ShowIdleState();
+            else
+                ApplyProcessingState();
         }
 
         private Task SetDataList(bool refresh) => Task.CompletedTask;
